@@ -41,6 +41,7 @@ namespace Obdalin.AppLib.APPB29
                 }
                 if (change != null)
                 {
+                    //只在保存/删除时设主键: 回给客户端的表不带约束, 由服务判定
                     dt.PrimaryKey = new DataColumn[] { dt.Columns[0] };
                     foreach (DataRow row in ((DataTable)sendParam["mespb29h"]).Rows)
                     {
