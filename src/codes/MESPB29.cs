@@ -245,7 +245,7 @@ public Boolean SaveDataH(ExchTable dt)
         public override void InstanceForm(Panel mainForm, string formNo)
         {
             PB29A frm = new PB29A();
-            frm.Show((Obdalin.Controls.DockPanel)(object)mainForm, Obdalin.Controls.DockState.Document);
+            frm.Show((Obdalin.Controls.DockPanel)mainForm, Obdalin.Controls.DockState.Document);
         }
     }
     
