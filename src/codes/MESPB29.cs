@@ -155,9 +155,7 @@ if (dt != null)
 }
 private void dataPB29H_SaveRow(object sender, SaveRowEventArgs e)
 {
-    bool bSuccess = false;
-    bSuccess = PB29Client.Instance.SaveDataH(dataPB29H.PackRow());
-if (bSuccess)
+if (PB29Client.Instance.SaveDataH(dataPB29H.PackRow()))
 {
 dataPB29H.DataSave();
 }
